@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Tekla.Structures.Plugins;
-using Tekla.Structures.Catalogs;
 using Tekla.Structures.Geometry3d;
 using T3D = Tekla.Structures.Geometry3d;
 using TSM = Tekla.Structures.Model;
 using TSMUI = Tekla.Structures.Model.UI;
-using TSD = Tekla.Structures.Datatype;
-using TSCE = Tekla.Structures.Model.Operations;
 
 class OpeningParameters
 {

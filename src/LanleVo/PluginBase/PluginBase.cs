@@ -5,7 +5,6 @@ using System.Text;
 using Tekla.Structures.Plugins;
 using Tekla.Structures.Model;
 using T3D = Tekla.Structures.Geometry3d;
-using TSD = Tekla.Structures.Datatype;
 using TSP = Tekla.Structures.Plugins;
 using TSM = Tekla.Structures.Model;
 using TSMUI = Tekla.Structures.Model.UI;
@@ -21,7 +20,7 @@ namespace LanleVo
         private List<InputDefinition> m_Input;
 
         #region Constructor...
-        public LanleVoPlugin(TSP.StructuresData data)
+        public LanleVoPlugin(StructuresData data)
         {
             m_Data = new OpeningParameters(this, data);
         }
