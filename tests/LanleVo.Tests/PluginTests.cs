@@ -62,10 +62,10 @@ namespace LanleVo.Tests
 		}
 
 		[Fact]
-		public void PicksGivenEndFirstCutTheSameOpening()
+		public void PicksGivenEndFirstStillSizeTheOpeningFromTheFirstPickTowardsTheWallsEnd()
 		{
-			Host.RunPastLicence(Host.Start("2000 0 2600\n1000 0 500\n"));
-			AssertBox(Host.Objects<BooleanPart>().Single().OperativePart, 1000, -105, 500, 2000, 105, 2600);
+			Host.RunPastLicence(Host.Start("2000 0 2600\n1000 0 500\n", "OpnWidthCb=1", "OpnWidth=900"));
+			AssertBox(Host.Objects<BooleanPart>().Single().OperativePart, 2000, -105, 500, 2900, 105, 2600);
 		}
 
 		[Fact]
