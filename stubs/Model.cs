@@ -392,7 +392,8 @@ namespace Tekla.Structures.Model
 			bool upright = global.Position.Rotation == Position.RotationEnum.FRONT || global.Position.Rotation == Position.RotationEnum.BACK;
 			double[] ys = Extent(upright ? a : b, global.Position.Plane == Position.PlaneEnum.LEFT, global.Position.Plane == Position.PlaneEnum.RIGHT, global.Position.PlaneOffset);
 			double[] zs = Extent(upright ? b : a, global.Position.Depth == Position.DepthEnum.FRONT, global.Position.Depth == Position.DepthEnum.BEHIND, global.Position.DepthOffset);
-			double length = Math.Sqrt(TransformationPlane.Dot(TransformationPlane.Add(global.EndPoint, -1, global.StartPoint), TransformationPlane.Add(global.EndPoint, -1, global.StartPoint)));
+			Vector along = TransformationPlane.Add(global.EndPoint, -1, global.StartPoint);
+			double length = Math.Sqrt(TransformationPlane.Dot(along, along));
 			List<Point> corners = (from x in new[] { 0, length } from y in ys from z in zs select Model.Plane.ToLocal(own.ToGlobal(new Point(x, y, z)))).ToList();
 			return new Solid(new Point(corners.Min(p => p.X), corners.Min(p => p.Y), corners.Min(p => p.Z)), new Point(corners.Max(p => p.X), corners.Max(p => p.Y), corners.Max(p => p.Z)));
 		}
