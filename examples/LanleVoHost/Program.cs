@@ -34,11 +34,7 @@ namespace LanleVoHost
 			wall.Insert();
 			Console.WriteLine("wall: " + wall.Identifier.ID);
 
-			foreach (string attribute in args.Skip(3))
-			{
-				string[] nameValue = attribute.Split(new[] { '=' }, 2);
-				PluginFormBase.CurrentValues[nameValue[0]] = nameValue[1];
-			}
+			TakeAttributes(args.Skip(3));
 			if (dialog)
 				OpenDialog().ShowDialog();
 
@@ -50,6 +46,16 @@ namespace LanleVoHost
 			while (objects.MoveNext())
 				Console.WriteLine(Describe(objects.Current));
 			return 0;
+		}
+
+		/// <summary>Takes "Attribute=value" arguments as the host's current values.</summary>
+		public static void TakeAttributes(IEnumerable<string> attributes)
+		{
+			foreach (string attribute in attributes)
+			{
+				string[] nameValue = attribute.Split(new[] { '=' }, 2);
+				PluginFormBase.CurrentValues[nameValue[0]] = nameValue[1];
+			}
 		}
 
 		/// <summary>The dialog that the plug-in's [PluginUserInterface] names, found in the plug-in's assembly.</summary>

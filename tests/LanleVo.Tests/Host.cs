@@ -35,8 +35,7 @@ namespace LanleVo.Tests
 			wall.Insert();
 			WallId = wall.Identifier.ID;
 			PluginFormBase.CurrentValues.Clear();
-			foreach (string attribute in attributes)
-				PluginFormBase.CurrentValues[attribute.Split('=')[0]] = attribute.Split('=')[1];
+			Program.TakeAttributes(attributes);
 			return Pick(WallId + "\n" + picks);
 		}
 
