@@ -453,12 +453,17 @@ namespace Tekla.Structures.Model
 
 		public ArrayList GetSecondaries()
 		{
-			return new ArrayList(Secondaries.Select(id => new Model().SelectModelObject(new Identifier(id))).ToList());
+			return Read(Secondaries);
 		}
 
 		public ArrayList GetSubAssemblies()
 		{
-			return new ArrayList(SubAssemblies.Select(id => new Model().SelectModelObject(new Identifier(id))).ToList());
+			return Read(SubAssemblies);
+		}
+
+		static ArrayList Read(List<int> ids)
+		{
+			return new ArrayList(ids.Select(id => new Model().SelectModelObject(new Identifier(id))).ToList());
 		}
 
 		internal override ModelObject Copy(Func<Point, Point> map)
