@@ -267,15 +267,23 @@ namespace Tekla.Structures.Model
 		}
 	}
 
+	/// <summary>A box kept by its corners in global coordinates, bounded in the plane that is current when it is read.</summary>
 	public class Solid
 	{
-		public Point MinimumPoint { get; private set; }
-		public Point MaximumPoint { get; private set; }
+		readonly List<Point> corners;
 
-		internal Solid(Point minimumPoint, Point maximumPoint)
+		internal Solid(List<Point> corners)
 		{
-			MinimumPoint = minimumPoint;
-			MaximumPoint = maximumPoint;
+			this.corners = corners;
+		}
+
+		public Point MinimumPoint { get { return Bound(Enumerable.Min); } }
+		public Point MaximumPoint { get { return Bound(Enumerable.Max); } }
+
+		Point Bound(Func<IEnumerable<double>, double> pick)
+		{
+			List<Point> local = corners.Select(p => Model.Plane.ToLocal(p)).ToList();
+			return new Point(pick(local.Select(p => p.X)), pick(local.Select(p => p.Y)), pick(local.Select(p => p.Z)));
 		}
 	}
 
@@ -381,7 +389,7 @@ namespace Tekla.Structures.Model
 			return Model.Plane.ToLocal(System(Global()));
 		}
 
-		/// <summary>The box of the section along the beam, bounded in the current plane.</summary>
+		/// <summary>The box of the section along the beam.</summary>
 		public override Solid GetSolid()
 		{
 			Beam global = Global();
@@ -394,8 +402,7 @@ namespace Tekla.Structures.Model
 			double[] zs = Extent(upright ? b : a, global.Position.Depth == Position.DepthEnum.FRONT, global.Position.Depth == Position.DepthEnum.BEHIND, global.Position.DepthOffset);
 			Vector along = TransformationPlane.Add(global.EndPoint, -1, global.StartPoint);
 			double length = Math.Sqrt(TransformationPlane.Dot(along, along));
-			List<Point> corners = (from x in new[] { 0, length } from y in ys from z in zs select Model.Plane.ToLocal(own.ToGlobal(new Point(x, y, z)))).ToList();
-			return new Solid(new Point(corners.Min(p => p.X), corners.Min(p => p.Y), corners.Min(p => p.Z)), new Point(corners.Max(p => p.X), corners.Max(p => p.Y), corners.Max(p => p.Z)));
+			return new Solid((from x in new[] { 0, length } from y in ys from z in zs select own.ToGlobal(new Point(x, y, z))).ToList());
 		}
 
 		/// <summary>Where a section of <paramref name="size"/> lies along one axis: wholly on the plus side,

@@ -82,8 +82,9 @@ namespace LanleVo.Tests
 			Host.RunPastLicence(Host.Start(Host.Picks, "BeamThickCb=1", "BeamCutOut=1", "BeamMaterial=S235", "BeamName=LINTEL", "BeamClass=5",
 				"BeamPrefix=L", "AsmPrefix=LA", "BeamComment=H1", "BeamType=D1"));
 			Beam lintel = Host.Made();
-			Assert.Equal(new[] { "LINTEL", "5", "S235", "L", "LA", "990*200" },
+			Assert.Equal(new[] { "LINTEL", "5", "S235", "L", "LA", "200*200" },
 				new[] { lintel.Name, lintel.Class, lintel.Material.MaterialString, lintel.PartNumber.Prefix, lintel.AssemblyNumber.Prefix, lintel.Profile.ProfileString });
+			AssertBox(lintel, 800, -100, 2600, 2200, 100, 2800);
 			string hole = null, distance = null;
 			Assert.True(lintel.GetUserProperty("HOLE", ref hole) && lintel.GetUserProperty("DISTANCE", ref distance));
 			Assert.Equal("H1 D1", hole + " " + distance);
@@ -102,10 +103,11 @@ namespace LanleVo.Tests
 		public void EachCornerSplitAddsASplitPartJoinedToTheWall()
 		{
 			Host.RunPastLicence(Host.Start(Host.Picks, "LeftTopSplit=1", "RightTopSplit=1", "LeftBottomSplit=1", "RightBottomSplit=1",
-				"SplitSection=150*150", "SplitMaterial=C30/37", "SplitName=JOINT", "SplitClass=6"));
+				"SplitMaterial=C30/37", "SplitName=JOINT", "SplitClass=6"));
 			List<Beam> splits = Host.Objects<Beam>().Where(b => b.Identifier.ID != Host.WallId).ToList();
 			Assert.Equal(4, splits.Count);
-			Assert.All(splits, s => Assert.Equal("150*150 C30/37 JOINT 6", string.Join(" ", s.Profile.ProfileString, s.Material.MaterialString, s.Name, s.Class)));
+			Assert.All(splits, s => Assert.Equal("200*200 C30/37 JOINT 6", string.Join(" ", s.Profile.ProfileString, s.Material.MaterialString, s.Name, s.Class)));
+			AssertBox(splits[0], 1000, -100, 2600, 1200, 100, 3000);
 			Assert.Equal(4, Host.Wall().GetAssembly().GetSecondaries().Count);
 		}
 
