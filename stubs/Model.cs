@@ -344,6 +344,9 @@ namespace Tekla.Structures.Model
 		public Offset EndPointOffset { get; set; } = new Offset();
 		public BeamTypeEnum Type { get; private set; }
 
+		/// <summary>The x axis, in global coordinates, of the plane current when the beam was inserted.</summary>
+		Vector planeAxisX;
+
 		public Beam() { }
 
 		public Beam(BeamTypeEnum type)
@@ -367,6 +370,12 @@ namespace Tekla.Structures.Model
 			return copy;
 		}
 
+		public override bool Insert()
+		{
+			planeAxisX = Model.Plane.DirectionToGlobal(new Vector(1, 0, 0));
+			return base.Insert();
+		}
+
 		/// <summary>The beam as the model holds it (or, not inserted, as it stands), in global coordinates.</summary>
 		Beam Global()
 		{
@@ -374,13 +383,14 @@ namespace Tekla.Structures.Model
 		}
 
 		/// <summary>Its system in global coordinates: x along the beam, y the part of global +Z square to x
-		/// (global +X where the beam is vertical).</summary>
+		/// (where the beam is vertical, the part of the x axis of the plane it was inserted in, or of the
+		/// current plane's before it is inserted).</summary>
 		static CoordinateSystem System(Beam global)
 		{
 			Vector x = TransformationPlane.Unit(TransformationPlane.Add(global.EndPoint, -1, global.StartPoint));
 			Vector up = new Vector(0, 0, 1);
 			if (Math.Abs(Math.Abs(x.Z) - 1) < 1e-9)
-				up = new Vector(1, 0, 0);
+				up = global.planeAxisX ?? Model.Plane.DirectionToGlobal(new Vector(1, 0, 0));
 			return new CoordinateSystem { Origin = new Point(global.StartPoint), AxisX = x, AxisY = TransformationPlane.Add(up, -TransformationPlane.Dot(up, x), x) };
 		}
 
