@@ -64,8 +64,12 @@ namespace LanleVo.Tests
 		[Fact]
 		public void PicksGivenEndFirstStillSizeTheOpeningFromTheFirstPickTowardsTheWallsEnd()
 		{
-			Host.RunPastLicence(Host.Start("2000 0 2600\n1000 0 500\n", "OpnWidthCb=1", "OpnWidth=900"));
-			AssertBox(Host.Objects<BooleanPart>().Single().OperativePart, 2000, -105, 500, 2900, 105, 2600);
+			Host.Start(Host.Picks, "OpnWidthCb=1", "OpnWidth=900");
+			Beam wall = new Beam { StartPoint = new Point(0, 0, 1500), EndPoint = new Point(0, 6000, 1500) };
+			wall.Profile.ProfileString = "200*3000";
+			wall.Insert();
+			Host.RunPastLicence(Host.Pick(wall.Identifier.ID + "\n0 2000 2600\n0 1000 500\n"));
+			AssertBox(Host.Objects<BooleanPart>().Single().OperativePart, -105, 2000, 500, 105, 2900, 2600);
 		}
 
 		[Fact]

@@ -1024,7 +1024,7 @@ namespace LanleVo
                     T3D.CoordinateSystem newSystem = new T3D.CoordinateSystem();
                     T3D.Point point = new T3D.Point(wallSolid.MaximumPoint.X, 0, 0);
                     newSystem.AxisY = new T3D.Vector(0, 1000, 0);
-                    newSystem.AxisX = -1 * csys.AxisX;
+                    newSystem.AxisX = new T3D.Vector(-1000, 0, 0);
                     newSystem.Origin = point;
                     setPlane.Begin(newSystem);
 
