@@ -52,16 +52,17 @@ namespace LanleVo.Tests
 			return (OpeningParameters)typeof(LanleVoPlugin).GetField("m_Data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(plugin);
 		}
 
-		/// <summary>Run's steps past the licence check, in Run's order.</summary>
+		/// <summary>Run's steps past the licence check, in Run's order; they leave the model's plane as they found it.</summary>
 		public static void RunPastLicence(LanleVoPlugin plugin)
 		{
 			OpeningParameters data = Data(plugin);
 			Assert.True(data.IsValid);
+			TransformationPlane plane = new Model().GetWorkPlaneHandler().GetCurrentTransformationPlane();
 			object[] part = { Call(plugin, "getBeam") };
 			if (data.FlipCb == 1)
 				Call(plugin, "FlipPart", part);
 			Call(plugin, "createWeld1", data.SelectedBeam, part[0], (AssemblyMode)data.CastUnitCmb);
-			ToGlobal();
+			Assert.Same(plane, new Model().GetWorkPlaneHandler().GetCurrentTransformationPlane());
 		}
 
 		static object Call(LanleVoPlugin plugin, string step, params object[] arguments)

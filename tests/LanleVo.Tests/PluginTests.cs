@@ -107,11 +107,14 @@ namespace LanleVo.Tests
 		public void EachCornerSplitAddsASplitPartJoinedToTheWall()
 		{
 			Host.RunPastLicence(Host.Start(Host.Picks, "LeftTopSplit=1", "RightTopSplit=1", "LeftBottomSplit=1", "RightBottomSplit=1",
-				"SplitMaterial=C30/37", "SplitName=JOINT", "SplitClass=6"));
+				"SplitMaterial=C30/37", "SplitName=JOINT", "SplitClass=6", "SplitComment=S1", "SplitType=T1", "BeamComment=H1", "BeamType=D1"));
 			List<Beam> splits = Host.Objects<Beam>().Where(b => b.Identifier.ID != Host.WallId).ToList();
 			Assert.Equal(4, splits.Count);
 			Assert.All(splits, s => Assert.Equal("200*200 C30/37 JOINT 6", string.Join(" ", s.Profile.ProfileString, s.Material.MaterialString, s.Name, s.Class)));
 			AssertBox(splits[0], 1000, -100, 2600, 1200, 100, 3000);
+			string hole = null, distance = null;
+			Assert.True(splits[0].GetUserProperty("HOLE", ref hole) && splits[0].GetUserProperty("DISTANCE", ref distance));
+			Assert.Equal("S1 T1", hole + " " + distance);
 			Assert.Equal(4, Host.Wall().GetAssembly().GetSecondaries().Count);
 		}
 

@@ -824,8 +824,8 @@ namespace LanleVo
                         beam.EndPoint.X = beam.StartPoint.X;
                     }
                     beam.Modify();
-                    beam.SetUserProperty("HOLE", m_Data.BeamComment);
-                    beam.SetUserProperty("DISTANCE", m_Data.BeamType);
+                    beam.SetUserProperty("HOLE", m_Data.SplitComment);
+                    beam.SetUserProperty("DISTANCE", m_Data.SplitType);
                     createWeld1(m_Data.SelectedBeam, beam, (AssemblyMode)m_Data.SplitCastUnitCmb);
                 }
             }
@@ -1019,7 +1019,8 @@ namespace LanleVo
                 setPlane.Begin(csys);
 
                 TSM.Solid wallSolid = m_Data.SelectedBeam.GetSolid();
-                if (cs_net_lib.Compare.LT(m_Data.EndPoint.X, m_Data.StartPoint.X))
+                bool reversed = cs_net_lib.Compare.LT(m_Data.EndPoint.X, m_Data.StartPoint.X);
+                if (reversed)
                 {
                     T3D.CoordinateSystem newSystem = new T3D.CoordinateSystem();
                     T3D.Point point = new T3D.Point(wallSolid.MaximumPoint.X, 0, 0);
@@ -1158,6 +1159,8 @@ namespace LanleVo
                 }
                 setPlane.AddModelObjects(new TSM.ModelObject[] { ketqua });
                 setPlane.End();
+                if (reversed)
+                    setPlane.End();
             }
             catch (Exception ex)
             {
