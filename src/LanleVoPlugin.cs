@@ -78,10 +78,10 @@ namespace LanleVo
 
             if (m_Data.IsValid)
             {
-                TSM.Beam bmPar = getBeam();
+                TSM.Beam bmPar = createOpening();
                 if (m_Data.FlipCb == 1)
                     FlipPart(ref bmPar);
-                createWeld1(m_Data.SelectedBeam, bmPar, (AssemblyMode)m_Data.CastUnitCmb);
+                joinPart(m_Data.SelectedBeam, bmPar, (AssemblyMode)m_Data.CastUnitCmb);
             }
             }
             } catch (Exception ex)
@@ -328,7 +328,7 @@ namespace LanleVo
             weld.Modify();
         }
 
-        private void createWeld1(Beam mainPart, Beam SecondaryPart, AssemblyMode filterAssemblies)
+        private void joinPart(Beam mainPart, Beam SecondaryPart, AssemblyMode filterAssemblies)
         {
             if (SecondaryPart == null)
                 return;
@@ -359,7 +359,7 @@ namespace LanleVo
             assembly.Modify();
         }
 
-        private Beam createPart(Beam beamTG, double height, double width, Solid topSolid)
+        private Beam createCutPart(Beam beamTG, double height, double width, Solid topSolid)
         {
             Beam result = new Beam();
             try
@@ -431,7 +431,7 @@ namespace LanleVo
             return result;
         }
 
-        private Beam createPart1(Beam beamTG, double height, double width, Solid topSolid)
+        private Beam createCutPartAbove(Beam beamTG, double height, double width, Solid topSolid)
         {
             Beam result = new Beam();
             if (cs_net_lib.Compare.GE(beamTG.GetSolid().MaximumPoint.Y, topSolid.MaximumPoint.Y))
@@ -507,7 +507,7 @@ namespace LanleVo
             return result;
         }
 
-        private Tuple<Beam, Beam> createPart2(cs_net_lib.SetPlane setPlane, Solid solidWall, Beam beam)
+        private Tuple<Beam, Beam> createLintel(cs_net_lib.SetPlane setPlane, Solid solidWall, Beam beam)
         {
             Beam crossBeam = null;
             Beam cutPart = null;
@@ -683,11 +683,11 @@ namespace LanleVo
                 crossBeam.SetUserProperty("DISTANCE", m_Data.BeamType);
 
                 if (m_Data.BeamCutOut == 1)
-                    cutPart = createPart(crossBeam, height, width, solidWall);
+                    cutPart = createCutPart(crossBeam, height, width, solidWall);
                 else
                 {
                     if (cs_net_lib.Compare.LE((solidWall.MaximumPoint.Y - (crossBeam.StartPoint.Y + width)), m_Data.DistanceNoMaterial))
-                        cutPart = createPart1(crossBeam, height, width, solidWall);
+                        cutPart = createCutPartAbove(crossBeam, height, width, solidWall);
                 }
             }
             catch (Exception ex)
@@ -697,7 +697,7 @@ namespace LanleVo
             return new Tuple<Beam, Beam>(crossBeam, cutPart);
         }
 
-        private void createPartWithVirtMaterial(int side, TSM.Solid solidWall, TSM.Beam opening, TSM.Beam cutPart, cs_net_lib.SetPlane setPlane)
+        private void createSplitPart(int side, TSM.Solid solidWall, TSM.Beam opening, TSM.Beam cutPart, cs_net_lib.SetPlane setPlane)
         {
             var allPoints = getMinMax(opening);
             T3D.Point min_pt_beam = allPoints.Item1;
@@ -826,7 +826,7 @@ namespace LanleVo
                     beam.Modify();
                     beam.SetUserProperty("HOLE", m_Data.SplitComment);
                     beam.SetUserProperty("DISTANCE", m_Data.SplitType);
-                    createWeld1(m_Data.SelectedBeam, beam, (AssemblyMode)m_Data.SplitCastUnitCmb);
+                    joinPart(m_Data.SelectedBeam, beam, (AssemblyMode)m_Data.SplitCastUnitCmb);
                 }
             }
             catch (Exception ex)
@@ -915,7 +915,7 @@ namespace LanleVo
             pt2.X = pt1.X;
         }
 
-        private void getRemoveAlongY(T3D.Point pt1, T3D.Point pt2, ref double LengthHole)
+        private void getRemovalAlongY(T3D.Point pt1, T3D.Point pt2, ref double LengthHole)
         {
             LengthHole = 0;
             switch (m_Data.OpnHeightCb)
@@ -1005,7 +1005,7 @@ namespace LanleVo
             pt2.Y = pt1.Y;
         }
 
-        private Beam getBeam()
+        private Beam createOpening()
         {
             Beam ketqua = null;
             Beam cutPart = null;
@@ -1066,7 +1066,7 @@ namespace LanleVo
 
                 double height = 0;
 
-                getRemoveAlongY(pt1, pt2, ref height);
+                getRemovalAlongY(pt1, pt2, ref height);
 
                 pt1.Z = wallSolid.MinimumPoint.Z - m_Data.NegativeOverlap;
                 pt2.Z = wallSolid.MaximumPoint.Z + m_Data.NegativeOverlap;
@@ -1119,7 +1119,7 @@ namespace LanleVo
 
                 if (m_Data.BeamThickCb != 0 && !cs_net_lib.Compare.EQ(m_Data.BeamHeight, 0))
                 {
-                    var parts = createPart2(setPlane, wallSolid, beam);
+                    var parts = createLintel(setPlane, wallSolid, beam);
                     ketqua = parts.Item1;
                     cutPart = parts.Item2;
                     if (cutPart != null)
@@ -1132,19 +1132,19 @@ namespace LanleVo
                 }
                 if (m_Data.LeftTopSplit > 0)
                 {
-                    createPartWithVirtMaterial(0, wallSolid, beam, cutPart, setPlane);
+                    createSplitPart(0, wallSolid, beam, cutPart, setPlane);
                 }
                 if (m_Data.RightTopSplit > 0)
                 {
-                    createPartWithVirtMaterial(1, wallSolid, beam, cutPart, setPlane);
+                    createSplitPart(1, wallSolid, beam, cutPart, setPlane);
                 }
                 if (m_Data.LeftBottomSplit > 0)
                 {
-                    createPartWithVirtMaterial(2, wallSolid, beam, cutPart, setPlane);
+                    createSplitPart(2, wallSolid, beam, cutPart, setPlane);
                 }
                 if (m_Data.RightBottomSplit > 0)
                 {
-                    createPartWithVirtMaterial(3, wallSolid, beam, cutPart, setPlane);
+                    createSplitPart(3, wallSolid, beam, cutPart, setPlane);
                 }
 
                 if (cutPart != null)

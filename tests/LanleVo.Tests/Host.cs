@@ -58,10 +58,10 @@ namespace LanleVo.Tests
 			OpeningParameters data = Data(plugin);
 			Assert.True(data.IsValid);
 			TransformationPlane plane = new Model().GetWorkPlaneHandler().GetCurrentTransformationPlane();
-			object[] part = { Call(plugin, "getBeam") };
+			object[] part = { Call(plugin, "createOpening") };
 			if (data.FlipCb == 1)
 				Call(plugin, "FlipPart", part);
-			Call(plugin, "createWeld1", data.SelectedBeam, part[0], (AssemblyMode)data.CastUnitCmb);
+			Call(plugin, "joinPart", data.SelectedBeam, part[0], (AssemblyMode)data.CastUnitCmb);
 			Assert.Same(plane, new Model().GetWorkPlaneHandler().GetCurrentTransformationPlane());
 		}
 
