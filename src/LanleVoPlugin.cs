@@ -78,10 +78,10 @@ namespace LanleVo
 
             if (m_Data.IsValid)
             {
-                TSM.Beam bmPar = createOpening();
+                TSM.Beam lintel = createOpening();
                 if (m_Data.FlipCb == 1)
-                    FlipPart(ref bmPar);
-                joinPart(m_Data.SelectedBeam, bmPar, (AssemblyMode)m_Data.CastUnitCmb);
+                    FlipPart(ref lintel);
+                joinPart(m_Data.SelectedBeam, lintel, (AssemblyMode)m_Data.CastUnitCmb);
             }
             }
             } catch (Exception ex)
@@ -107,179 +107,179 @@ namespace LanleVo
         /// 
         private TSM.BaseWeld.WeldTypeEnum GetWeldType(int k)
         {
-            TSM.BaseWeld.WeldTypeEnum ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_NONE;
+            TSM.BaseWeld.WeldTypeEnum weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_NONE;
             switch (k)
             {
                 case 0:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_NONE;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_NONE;
                         break;
                     }
 
                 case 1:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_FILLET;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_FILLET;
                         break;
                     }
 
                 case 2:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_BEVEL_GROOVE_SINGLE_V_BUTT;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_BEVEL_GROOVE_SINGLE_V_BUTT;
                         break;
                     }
 
                 case 3:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_BEVEL_GROOVE_SINGLE_BEVEL_BUTT;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_BEVEL_GROOVE_SINGLE_BEVEL_BUTT;
                         break;
                     }
 
                 case 4:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_SQUARE_GROOVE_SQUARE_BUTT;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_SQUARE_GROOVE_SQUARE_BUTT;
                         break;
                     }
 
                 case 5:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_SINGLE_V_BUTT_WITH_BROAD_ROOT_FACE;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_SINGLE_V_BUTT_WITH_BROAD_ROOT_FACE;
                         break;
                     }
 
                 case 6:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_SINGLE_BEVEL_BUTT_WITH_BROAD_ROOT_FACE;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_SINGLE_BEVEL_BUTT_WITH_BROAD_ROOT_FACE;
                         break;
                     }
 
                 case 7:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_U_GROOVE_SINGLE_U_BUTT;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_U_GROOVE_SINGLE_U_BUTT;
                         break;
                     }
 
                 case 8:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_J_GROOVE_J_BUTT;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_J_GROOVE_J_BUTT;
                         break;
                     }
 
                 case 9:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_FLARE_V_GROOVE;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_FLARE_V_GROOVE;
                         break;
                     }
 
                 case 10:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_FLARE_BEVEL_GROOVE;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_FLARE_BEVEL_GROOVE;
                         break;
                     }
 
                 case 11:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_EDGE_FLANGE;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_EDGE_FLANGE;
                         break;
                     }
 
                 case 12:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_CORNER_FLANGE;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_CORNER_FLANGE;
                         break;
                     }
 
                 case 13:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_PLUG;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_PLUG;
                         break;
                     }
 
                 case 14:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_BEVEL_BACKING;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_BEVEL_BACKING;
                         break;
                     }
 
                 case 15:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_SPOT;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_SPOT;
                         break;
                     }
 
                 case 16:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_SEAM;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_SEAM;
                         break;
                     }
 
                 case 17:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_SLOT;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_SLOT;
                         break;
                     }
 
                 case 18:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_PARTIAL_PENETRATION_SINGLE_BEVEL_BUTT_PLUS_FILLET;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_PARTIAL_PENETRATION_SINGLE_BEVEL_BUTT_PLUS_FILLET;
                         break;
                     }
 
                 case 19:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_PARTIAL_PENETRATION_SQUARE_GROOVE_PLUS_FILLET;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_PARTIAL_PENETRATION_SQUARE_GROOVE_PLUS_FILLET;
                         break;
                     }
 
                 case 20:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_MELT_THROUGH;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_MELT_THROUGH;
                         break;
                     }
 
                 case 21:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_STEEP_FLANKED_BEVEL_GROOVE_SINGLE_V_BUTT;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_STEEP_FLANKED_BEVEL_GROOVE_SINGLE_V_BUTT;
                         break;
                     }
 
                 case 22:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_STEEP_FLANKED_BEVEL_GROOVE_SINGLE_BEVEL_BUTT;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_STEEP_FLANKED_BEVEL_GROOVE_SINGLE_BEVEL_BUTT;
                         break;
                     }
 
                 case 23:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_EDGE;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_EDGE;
                         break;
                     }
 
                 case 24:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_ISO_SURFACING;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_ISO_SURFACING;
                         break;
                     }
 
                 case 25:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_FOLD;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_FOLD;
                         break;
                     }
 
                 case 26:
                     {
-                        ketqua = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_INCLINED;
+                        weldType = TSM.BaseWeld.WeldTypeEnum.WELD_TYPE_INCLINED;
                         break;
                     }
             }
-            return ketqua;
+            return weldType;
         }
 
-        private void createWeld(Beam mainPart, Beam SecondaryPart)
+        private void createWeld(Beam mainPart, Beam secondaryPart)
         {
             Weld weld = new Weld();
             weld.MainObject = mainPart;
-            weld.SecondaryObject = SecondaryPart;
+            weld.SecondaryObject = secondaryPart;
 
             weld.SizeAbove = m_Data.WeldingSizeAbove;
             weld.SizeBelow = m_Data.WeldingSizeBelow;
@@ -328,29 +328,29 @@ namespace LanleVo
             weld.Modify();
         }
 
-        private void joinPart(Beam mainPart, Beam SecondaryPart, AssemblyMode filterAssemblies)
+        private void joinPart(Beam mainPart, Beam secondaryPart, AssemblyMode assemblyMode)
         {
-            if (SecondaryPart == null)
+            if (secondaryPart == null)
                 return;
             var assembly = mainPart.GetAssembly();
             Assembly assemblyTG;
-            switch (filterAssemblies)
+            switch (assemblyMode)
             {
                 case AssemblyMode.First:
                     {
                         assemblyTG = assembly;
-                        assemblyTG.Add(SecondaryPart);
+                        assemblyTG.Add(secondaryPart);
                         break;
                     }
 
                 case AssemblyMode.Custome:
                     {
-                        createWeld(mainPart, SecondaryPart);
+                        createWeld(mainPart, secondaryPart);
                         break;
                     }
                 case AssemblyMode.Second:
                     {
-                        var assembly2 = SecondaryPart.GetAssembly();
+                        var assembly2 = secondaryPart.GetAssembly();
                         assemblyTG = assembly;
                         assemblyTG.Add(assembly2);
                         break;
@@ -359,7 +359,7 @@ namespace LanleVo
             assembly.Modify();
         }
 
-        private Beam createCutPart(Beam beamTG, double height, double width, Solid topSolid)
+        private Beam createCutPart(Beam lintel, double height, double width, Solid solidWall)
         {
             Beam result = new Beam();
             try
@@ -372,49 +372,49 @@ namespace LanleVo
                     m_Data.PlayEnd = m_Data.PlayStart;
                 if (IsDefaultValue(m_Data.PlayStart) && !IsDefaultValue(m_Data.PlayEnd))
                     m_Data.PlayStart = m_Data.PlayEnd;
-                result.StartPoint = new T3D.Point(beamTG.StartPoint.X, beamTG.StartPoint.Y, beamTG.StartPoint.Z);
-                result.EndPoint = new T3D.Point(beamTG.EndPoint.X, beamTG.EndPoint.Y, beamTG.EndPoint.Z);
+                result.StartPoint = new T3D.Point(lintel.StartPoint.X, lintel.StartPoint.Y, lintel.StartPoint.Z);
+                result.EndPoint = new T3D.Point(lintel.EndPoint.X, lintel.EndPoint.Y, lintel.EndPoint.Z);
                 result.StartPoint.X -= m_Data.PlayStart;
                 result.EndPoint.X += m_Data.PlayEnd;
                 result.StartPoint.Y -= m_Data.PlayBottom;
                 result.EndPoint.Y = result.StartPoint.Y;
                 width += m_Data.PlayBottom;
-                result.Position.Depth = beamTG.Position.Depth;
-                result.Position.Plane = beamTG.Position.Plane;
+                result.Position.Depth = lintel.Position.Depth;
+                result.Position.Plane = lintel.Position.Plane;
                 result.Position.Rotation = (TSM.Position.RotationEnum)m_Data.BeamRotation;
                 result.Position.RotationOffset = 0;
                 result.StartPointOffset = new TSM.Offset();
-                result.StartPointOffset.Dx = beamTG.StartPointOffset.Dx;
-                result.StartPointOffset.Dy = beamTG.StartPointOffset.Dy;
-                result.StartPointOffset.Dz = beamTG.StartPointOffset.Dz;
+                result.StartPointOffset.Dx = lintel.StartPointOffset.Dx;
+                result.StartPointOffset.Dy = lintel.StartPointOffset.Dy;
+                result.StartPointOffset.Dz = lintel.StartPointOffset.Dz;
                 result.EndPointOffset = new TSM.Offset();
-                result.EndPointOffset.Dx = beamTG.EndPointOffset.Dx;
-                result.EndPointOffset.Dy = beamTG.EndPointOffset.Dy;
-                result.EndPointOffset.Dz = beamTG.EndPointOffset.Dz;
-                result.Material.MaterialString = beamTG.Material.MaterialString;
+                result.EndPointOffset.Dx = lintel.EndPointOffset.Dx;
+                result.EndPointOffset.Dy = lintel.EndPointOffset.Dy;
+                result.EndPointOffset.Dz = lintel.EndPointOffset.Dz;
+                result.Material.MaterialString = lintel.Material.MaterialString;
                 result.PartNumber = new TSM.NumberingSeries(m_Data.BeamPrefix, Convert.ToInt32(m_Data.BeamStartNumber));
                 result.AssemblyNumber = new TSM.NumberingSeries(m_Data.AsmPrefix, Convert.ToInt32(m_Data.AsmStartNumber));
-                result.Name = beamTG.Name;
+                result.Name = lintel.Name;
                 result.Class = "7";
                 if (m_Data.BeamThickCb == 3)
-                    result.StartPoint.Z = result.EndPoint.Z = topSolid.MinimumPoint.Z - m_Data.NegativeOverlap;
+                    result.StartPoint.Z = result.EndPoint.Z = solidWall.MinimumPoint.Z - m_Data.NegativeOverlap;
                 if (m_Data.BeamThickCb == 4)
-                    result.StartPoint.Z = result.EndPoint.Z = topSolid.MaximumPoint.Z + m_Data.NegativeOverlap;
+                    result.StartPoint.Z = result.EndPoint.Z = solidWall.MaximumPoint.Z + m_Data.NegativeOverlap;
 
-                if (cs_net_lib.Compare.LT(beamTG.GetSolid().MaximumPoint.Y, topSolid.MaximumPoint.Y))
+                if (cs_net_lib.Compare.LT(lintel.GetSolid().MaximumPoint.Y, solidWall.MaximumPoint.Y))
                 {
-                    double dt1 = topSolid.MaximumPoint.Y - (result.StartPoint.Y + width);
+                    double dt1 = solidWall.MaximumPoint.Y - (result.StartPoint.Y + width);
                     if (cs_net_lib.Compare.LE(dt1, m_Data.DistanceNoMaterial))
                         width += dt1;
                 }
-                if (cs_net_lib.Compare.EQ(topSolid.MaximumPoint.Y, result.StartPoint.Y + width))
+                if (cs_net_lib.Compare.EQ(solidWall.MaximumPoint.Y, result.StartPoint.Y + width))
                     width += m_Data.NegativeOverlap;
-                if (cs_net_lib.Compare.EQ(topSolid.MaximumPoint.X, result.EndPoint.X))
+                if (cs_net_lib.Compare.EQ(solidWall.MaximumPoint.X, result.EndPoint.X))
                     result.EndPoint.X += m_Data.NegativeOverlap;
-                if (cs_net_lib.Compare.EQ(topSolid.MinimumPoint.X, result.StartPoint.X))
+                if (cs_net_lib.Compare.EQ(solidWall.MinimumPoint.X, result.StartPoint.X))
                     result.StartPoint.X -= m_Data.NegativeOverlap;
-                if (height < (topSolid.MaximumPoint.Z - topSolid.MinimumPoint.Z))
-                    height = topSolid.MaximumPoint.Z - topSolid.MinimumPoint.Z;
+                if (height < (solidWall.MaximumPoint.Z - solidWall.MinimumPoint.Z))
+                    height = solidWall.MaximumPoint.Z - solidWall.MinimumPoint.Z;
                 if (result.Position.Rotation == TSM.Position.RotationEnum.BACK || result.Position.Rotation == TSM.Position.RotationEnum.FRONT)
                     result.Profile.ProfileString = string.Format(ResourceStrings.GetString(28938), Math.Round(width), Math.Round(height + 2 * m_Data.NegativeOverlap));
                 else
@@ -431,10 +431,10 @@ namespace LanleVo
             return result;
         }
 
-        private Beam createCutPartAbove(Beam beamTG, double height, double width, Solid topSolid)
+        private Beam createCutPartAbove(Beam lintel, double height, double width, Solid solidWall)
         {
             Beam result = new Beam();
-            if (cs_net_lib.Compare.GE(beamTG.GetSolid().MaximumPoint.Y, topSolid.MaximumPoint.Y))
+            if (cs_net_lib.Compare.GE(lintel.GetSolid().MaximumPoint.Y, solidWall.MaximumPoint.Y))
                 return null;
             try
             {
@@ -446,46 +446,46 @@ namespace LanleVo
                     m_Data.PlayEnd = m_Data.PlayStart;
                 if (IsDefaultValue(m_Data.PlayStart) && !IsDefaultValue(m_Data.PlayEnd))
                     m_Data.PlayStart = m_Data.PlayEnd;
-                result.StartPoint = new T3D.Point(beamTG.StartPoint.X, beamTG.StartPoint.Y + width, beamTG.StartPoint.Z);
-                result.EndPoint = new T3D.Point(beamTG.EndPoint.X, beamTG.EndPoint.Y + width, beamTG.EndPoint.Z);
+                result.StartPoint = new T3D.Point(lintel.StartPoint.X, lintel.StartPoint.Y + width, lintel.StartPoint.Z);
+                result.EndPoint = new T3D.Point(lintel.EndPoint.X, lintel.EndPoint.Y + width, lintel.EndPoint.Z);
                 result.StartPoint.X -= m_Data.PlayStart;
                 result.EndPoint.X += m_Data.PlayEnd;
                 result.StartPoint.Y -= m_Data.PlayBottom;
                 result.EndPoint.Y = result.StartPoint.Y;
                 width += m_Data.PlayBottom;
-                result.Position.Depth = beamTG.Position.Depth;
-                result.Position.Plane = beamTG.Position.Plane;
+                result.Position.Depth = lintel.Position.Depth;
+                result.Position.Plane = lintel.Position.Plane;
                 result.Position.Rotation = (TSM.Position.RotationEnum)m_Data.BeamRotation;
                 result.Position.RotationOffset = 0;
                 result.StartPointOffset = new TSM.Offset();
-                result.StartPointOffset.Dx = beamTG.StartPointOffset.Dx;
-                result.StartPointOffset.Dy = beamTG.StartPointOffset.Dy;
-                result.StartPointOffset.Dz = beamTG.StartPointOffset.Dz;
+                result.StartPointOffset.Dx = lintel.StartPointOffset.Dx;
+                result.StartPointOffset.Dy = lintel.StartPointOffset.Dy;
+                result.StartPointOffset.Dz = lintel.StartPointOffset.Dz;
                 result.EndPointOffset = new TSM.Offset();
-                result.EndPointOffset.Dx = beamTG.EndPointOffset.Dx;
-                result.EndPointOffset.Dy = beamTG.EndPointOffset.Dy;
-                result.EndPointOffset.Dz = beamTG.EndPointOffset.Dz;
-                result.Material.MaterialString = beamTG.Material.MaterialString;
+                result.EndPointOffset.Dx = lintel.EndPointOffset.Dx;
+                result.EndPointOffset.Dy = lintel.EndPointOffset.Dy;
+                result.EndPointOffset.Dz = lintel.EndPointOffset.Dz;
+                result.Material.MaterialString = lintel.Material.MaterialString;
                 result.PartNumber = new TSM.NumberingSeries(m_Data.BeamPrefix, Convert.ToInt32(m_Data.BeamStartNumber));
                 result.AssemblyNumber = new TSM.NumberingSeries(m_Data.AsmPrefix, Convert.ToInt32(m_Data.AsmStartNumber));
-                result.Name = beamTG.Name;
+                result.Name = lintel.Name;
                 result.Class = "7";
                 if (m_Data.BeamThickCb == 3)
-                    result.StartPoint.Z = result.EndPoint.Z = topSolid.MinimumPoint.Z - m_Data.NegativeOverlap;
+                    result.StartPoint.Z = result.EndPoint.Z = solidWall.MinimumPoint.Z - m_Data.NegativeOverlap;
                 if (m_Data.BeamThickCb == 4)
-                    result.StartPoint.Z = result.EndPoint.Z = topSolid.MaximumPoint.Z + m_Data.NegativeOverlap;
+                    result.StartPoint.Z = result.EndPoint.Z = solidWall.MaximumPoint.Z + m_Data.NegativeOverlap;
 
-                double dt1 = topSolid.MaximumPoint.Y - (result.StartPoint.Y + width);
+                double dt1 = solidWall.MaximumPoint.Y - (result.StartPoint.Y + width);
                 if (cs_net_lib.Compare.LE(dt1, m_Data.DistanceNoMaterial))
                     width += dt1;
-                if (cs_net_lib.Compare.EQ(topSolid.MaximumPoint.Y, result.StartPoint.Y + width))
+                if (cs_net_lib.Compare.EQ(solidWall.MaximumPoint.Y, result.StartPoint.Y + width))
                     width += m_Data.NegativeOverlap;
-                if (cs_net_lib.Compare.EQ(topSolid.MaximumPoint.X, result.EndPoint.X))
+                if (cs_net_lib.Compare.EQ(solidWall.MaximumPoint.X, result.EndPoint.X))
                     result.EndPoint.X += m_Data.NegativeOverlap;
-                if (cs_net_lib.Compare.EQ(topSolid.MinimumPoint.X, result.StartPoint.X))
+                if (cs_net_lib.Compare.EQ(solidWall.MinimumPoint.X, result.StartPoint.X))
                     result.StartPoint.X -= m_Data.NegativeOverlap;
-                if (height < (topSolid.MaximumPoint.Z - topSolid.MinimumPoint.Z))
-                    height = topSolid.MaximumPoint.Z - topSolid.MinimumPoint.Z;
+                if (height < (solidWall.MaximumPoint.Z - solidWall.MinimumPoint.Z))
+                    height = solidWall.MaximumPoint.Z - solidWall.MinimumPoint.Z;
                 if (result.Position.Rotation == TSM.Position.RotationEnum.BACK || result.Position.Rotation == TSM.Position.RotationEnum.FRONT)
                 {
                     result.Profile.ProfileString = string.Format(ResourceStrings.GetString(28938), Math.Round(width), Math.Round(height + 2 * m_Data.NegativeOverlap));
@@ -514,19 +514,19 @@ namespace LanleVo
             try
             {
                 var allPoints = getMinMax(beam);
-                T3D.Point minPTDam = allPoints.Item1;
-                T3D.Point maxPTDam = allPoints.Item2;
-                minPTDam.Z += m_Data.NegativeOverlap;
-                maxPTDam.Z -= m_Data.NegativeOverlap;
+                T3D.Point minPointOpening = allPoints.Item1;
+                T3D.Point maxPointOpening = allPoints.Item2;
+                minPointOpening.Z += m_Data.NegativeOverlap;
+                maxPointOpening.Z -= m_Data.NegativeOverlap;
 
-                if (cs_net_lib.Compare.LE(minPTDam.Y, solidWall.MinimumPoint.Y))
-                    minPTDam.Y += m_Data.NegativeOverlap;
-                if (cs_net_lib.Compare.GE(maxPTDam.Y, solidWall.MaximumPoint.Y))
-                    maxPTDam.Y -= m_Data.NegativeOverlap;
-                if (cs_net_lib.Compare.LE(minPTDam.X, solidWall.MinimumPoint.X))
-                    minPTDam.X += m_Data.NegativeOverlap;
-                if (cs_net_lib.Compare.GE(maxPTDam.X, solidWall.MaximumPoint.X))
-                    maxPTDam.X -= m_Data.NegativeOverlap;
+                if (cs_net_lib.Compare.LE(minPointOpening.Y, solidWall.MinimumPoint.Y))
+                    minPointOpening.Y += m_Data.NegativeOverlap;
+                if (cs_net_lib.Compare.GE(maxPointOpening.Y, solidWall.MaximumPoint.Y))
+                    maxPointOpening.Y -= m_Data.NegativeOverlap;
+                if (cs_net_lib.Compare.LE(minPointOpening.X, solidWall.MinimumPoint.X))
+                    minPointOpening.X += m_Data.NegativeOverlap;
+                if (cs_net_lib.Compare.GE(maxPointOpening.X, solidWall.MaximumPoint.X))
+                    maxPointOpening.X -= m_Data.NegativeOverlap;
                 double height = 0;
                 double width = 0;
 
@@ -535,19 +535,19 @@ namespace LanleVo
                     solidWall.MaximumPoint});
 
                 setPlane.AddPoints(new T3D.Point[] {
-                    minPTDam,
-                    maxPTDam});
+                    minPointOpening,
+                    maxPointOpening});
                 T3D.Point pointMinTopSolid = null;
                 T3D.Point pointMaxTopSolid = null;
-                if (maxPTDam.Y > solidWall.MaximumPoint.Y)
+                if (maxPointOpening.Y > solidWall.MaximumPoint.Y)
                 {
-                    pointMinTopSolid = new T3D.Point(minPTDam.X, solidWall.MaximumPoint.Y, 0);
-                    pointMaxTopSolid = new T3D.Point(maxPTDam.X, solidWall.MaximumPoint.Y, 0);
+                    pointMinTopSolid = new T3D.Point(minPointOpening.X, solidWall.MaximumPoint.Y, 0);
+                    pointMaxTopSolid = new T3D.Point(maxPointOpening.X, solidWall.MaximumPoint.Y, 0);
                 }
                 else
                 {
-                    pointMinTopSolid = new T3D.Point(minPTDam.X, maxPTDam.Y, 0);
-                    pointMaxTopSolid = new T3D.Point(maxPTDam.X, maxPTDam.Y, 0);
+                    pointMinTopSolid = new T3D.Point(minPointOpening.X, maxPointOpening.Y, 0);
+                    pointMaxTopSolid = new T3D.Point(maxPointOpening.X, maxPointOpening.Y, 0);
                 }
                 setPlane.AddPoints(new T3D.Point[] {
                     pointMinTopSolid,
@@ -561,7 +561,7 @@ namespace LanleVo
                     case 1:
                         {
                             crossBeam = new Beam(pointMinTopSolid, pointMaxTopSolid);
-                            height = maxPTDam.Z - minPTDam.Z;
+                            height = maxPointOpening.Z - minPointOpening.Z;
                             crossBeam.Position.Depth = TSM.Position.DepthEnum.MIDDLE;
                             crossBeam.Position.Plane = TSM.Position.PlaneEnum.LEFT;
                             break;
@@ -584,7 +584,7 @@ namespace LanleVo
 
                     case 3:
                         {
-                            pointMinTopSolid.Z = pointMaxTopSolid.Z = minPTDam.Z;
+                            pointMinTopSolid.Z = pointMaxTopSolid.Z = minPointOpening.Z;
                             crossBeam = new Beam(pointMinTopSolid, pointMaxTopSolid);
                             if (IsDefaultValue(m_Data.BeamSection))
                             {
@@ -600,7 +600,7 @@ namespace LanleVo
 
                     case 4:
                         {
-                            pointMinTopSolid.Z = pointMaxTopSolid.Z = maxPTDam.Z;
+                            pointMinTopSolid.Z = pointMaxTopSolid.Z = maxPointOpening.Z;
                             crossBeam = new Beam(pointMinTopSolid, pointMaxTopSolid);
                             if (IsDefaultValue(m_Data.BeamSection))
                             {
@@ -633,14 +633,14 @@ namespace LanleVo
                     if (!IsDefaultValue(m_Data.BeamHeight) && IsDefaultValue(m_Data.BeamHeightPrefix)
                      || !IsDefaultValue(m_Data.BeamHeight) && !IsDefaultValue(m_Data.BeamHeightPrefix))
                     {
-                        if (solidWall.MaximumPoint.Y - maxPTDam.Y - m_Data.BeamHeight < m_Data.BeamHeightPrefix)
-                            width = (solidWall.MaximumPoint.Y - maxPTDam.Y - m_Data.BeamHeightPrefix);
+                        if (solidWall.MaximumPoint.Y - maxPointOpening.Y - m_Data.BeamHeight < m_Data.BeamHeightPrefix)
+                            width = (solidWall.MaximumPoint.Y - maxPointOpening.Y - m_Data.BeamHeightPrefix);
                         else
                             width = m_Data.BeamHeight;
                     }
                     if (IsDefaultValue(m_Data.BeamHeight) && !IsDefaultValue(m_Data.BeamHeightPrefix))
                     {
-                        width = solidWall.MaximumPoint.Y - m_Data.BeamHeightPrefix - maxPTDam.Y;
+                        width = solidWall.MaximumPoint.Y - m_Data.BeamHeightPrefix - maxPointOpening.Y;
                     }
                     if (IsDefaultValue(m_Data.BeamHeight) && IsDefaultValue(m_Data.BeamHeightPrefix))
                         width = 200;//mac dinh rong 200
@@ -835,14 +835,14 @@ namespace LanleVo
             }
         }
 
-        private void getRemovalAlongX(T3D.Point pt1, T3D.Point pt2, ref double LengHole)
+        private void getRemovalAlongX(T3D.Point pt1, T3D.Point pt2, ref double LengthHole)
         {
-            LengHole = 0;
+            LengthHole = 0;
             switch (m_Data.OpnWidthCb)
             {
                 case 0:
                     {
-                        LengHole = Math.Abs(m_Data.EndPoint.X - m_Data.StartPoint.X);
+                        LengthHole = Math.Abs(m_Data.EndPoint.X - m_Data.StartPoint.X);
                         pt1.X = (m_Data.StartPoint.X + m_Data.EndPoint.X) / 2;
                         break;
                     }
@@ -852,7 +852,7 @@ namespace LanleVo
                         pt1.X = m_Data.StartPoint.X + m_Data.OpnWidth / 2;
                     else
                         pt1.X = m_Data.StartPoint.X - m_Data.OpnWidth / 2;
-                    LengHole = m_Data.OpnWidth;
+                    LengthHole = m_Data.OpnWidth;
                     break;
                 case 2:
                     {
@@ -861,14 +861,14 @@ namespace LanleVo
                             pt1.X = m_Data.EndPoint.X + m_Data.OpnWidth / 2;
                         else
                             pt1.X = m_Data.EndPoint.X - m_Data.OpnWidth / 2;
-                        LengHole = m_Data.OpnWidth;
+                        LengthHole = m_Data.OpnWidth;
                         break;
                     }
 
                 case 3:
                     {
                         pt1.X = m_Data.OpnWidth / 2;
-                        LengHole = m_Data.OpnWidth;
+                        LengthHole = m_Data.OpnWidth;
                         break;
                     }
 
@@ -876,12 +876,12 @@ namespace LanleVo
                     {
                         if (m_Data.OpnWidthPointCb == 0)
                         {
-                            LengHole = m_Data.StartPoint.X;
-                            pt1.X = LengHole / 2;
+                            LengthHole = m_Data.StartPoint.X;
+                            pt1.X = LengthHole / 2;
                         }
                         else
                         {
-                            LengHole = m_Data.EndPoint.X;
+                            LengthHole = m_Data.EndPoint.X;
                             pt1.X = m_Data.EndPoint.X / 2;
                         }
                         break;
@@ -891,7 +891,7 @@ namespace LanleVo
                     {
                         TSM.Solid solid_wall2 = m_Data.SelectedBeam.GetSolid();
                         pt1.X = solid_wall2.MaximumPoint.X - m_Data.OpnWidth / 2;
-                        LengHole = m_Data.OpnWidth;
+                        LengthHole = m_Data.OpnWidth;
                         break;
                     }
 
@@ -901,13 +901,13 @@ namespace LanleVo
                         pt1.X = solid_wall2.MaximumPoint.X;
                         if (m_Data.OpnWidthPointCb == 0)
                         {
-                            LengHole = solid_wall2.MaximumPoint.X - m_Data.StartPoint.X;
-                            pt1.X = solid_wall2.MaximumPoint.X - LengHole / 2;
+                            LengthHole = solid_wall2.MaximumPoint.X - m_Data.StartPoint.X;
+                            pt1.X = solid_wall2.MaximumPoint.X - LengthHole / 2;
                         }
                         else
                         {
-                            LengHole = solid_wall2.MaximumPoint.X - m_Data.EndPoint.X;
-                            pt1.X = solid_wall2.MaximumPoint.X - LengHole / 2;
+                            LengthHole = solid_wall2.MaximumPoint.X - m_Data.EndPoint.X;
+                            pt1.X = solid_wall2.MaximumPoint.X - LengthHole / 2;
                         }
                         break;
                     }
@@ -1007,13 +1007,13 @@ namespace LanleVo
 
         private Beam createOpening()
         {
-            Beam ketqua = null;
+            Beam lintel = null;
             Beam cutPart = null;
             try
             {
                 cs_net_lib.SetPlane setPlane = new cs_net_lib.SetPlane(m_Data.TeklaModel);
-                var points = new TSM.ModelObject[] { m_Data.SelectedBeam };
-                setPlane.AddModelObjects(points);
+                var objects = new TSM.ModelObject[] { m_Data.SelectedBeam };
+                setPlane.AddModelObjects(objects);
                 setPlane.AddPoints(new T3D.Point[] { m_Data.StartPoint, m_Data.EndPoint });
                 T3D.CoordinateSystem csys = m_Data.SelectedBeam.GetCoordinateSystem();
                 setPlane.Begin(csys);
@@ -1120,7 +1120,7 @@ namespace LanleVo
                 if (m_Data.BeamThickCb != 0 && !cs_net_lib.Compare.EQ(m_Data.BeamHeight, 0))
                 {
                     var parts = createLintel(setPlane, wallSolid, beam);
-                    ketqua = parts.Item1;
+                    lintel = parts.Item1;
                     cutPart = parts.Item2;
                     if (cutPart != null)
                     {
@@ -1157,7 +1157,7 @@ namespace LanleVo
                     beam.Delete();
                     beam = null;
                 }
-                setPlane.AddModelObjects(new TSM.ModelObject[] { ketqua });
+                setPlane.AddModelObjects(new TSM.ModelObject[] { lintel });
                 setPlane.End();
                 if (reversed)
                     setPlane.End();
@@ -1166,65 +1166,65 @@ namespace LanleVo
             {
                 ex.ToString();
             }
-            return ketqua;
+            return lintel;
         }
 
-        private void FlipPart(ref Beam beamTG)
+        private void FlipPart(ref Beam beam)
         {
-            int kt = 0;
-            if (beamTG.Type == Beam.BeamTypeEnum.COLUMN)
-                kt = 1;
-            if (beamTG.Type == Beam.BeamTypeEnum.BEAM)
+            int vertical = 0;
+            if (beam.Type == Beam.BeamTypeEnum.COLUMN)
+                vertical = 1;
+            if (beam.Type == Beam.BeamTypeEnum.BEAM)
             {
-                double Xx = beamTG.EndPoint.X - beamTG.StartPoint.X;
-                double Yy = beamTG.EndPoint.Y - beamTG.StartPoint.Y;
-                if (Math.Abs(Math.Sqrt((Xx * Xx) + (Yy * Yy))) <= 0.01)
+                double dx = beam.EndPoint.X - beam.StartPoint.X;
+                double dy = beam.EndPoint.Y - beam.StartPoint.Y;
+                if (Math.Abs(Math.Sqrt((dx * dx) + (dy * dy))) <= 0.01)
                 {
-                    kt = 1;
+                    vertical = 1;
                 }
             }
-            if (kt == 0)
+            if (vertical == 0)
             {
-                if (beamTG.Position.Rotation == TSM.Position.RotationEnum.TOP)
-                    beamTG.Position.Rotation = TSM.Position.RotationEnum.BELOW;
-                else if (beamTG.Position.Rotation == TSM.Position.RotationEnum.BELOW)
-                    beamTG.Position.Rotation = TSM.Position.RotationEnum.TOP;
-                beamTG.Position.RotationOffset = -beamTG.Position.RotationOffset;
-                if (beamTG.Position.Plane == TSM.Position.PlaneEnum.LEFT)
-                    beamTG.Position.Plane = TSM.Position.PlaneEnum.RIGHT;
-                else if (beamTG.Position.Plane == TSM.Position.PlaneEnum.RIGHT)
-                    beamTG.Position.Plane = TSM.Position.PlaneEnum.LEFT;
-                if (beamTG.Position.Plane == TSM.Position.PlaneEnum.MIDDLE)
-                    beamTG.Position.PlaneOffset = -beamTG.Position.PlaneOffset;
-                double trungchuyen = 0;
-                trungchuyen = beamTG.StartPointOffset.Dx;
-                beamTG.StartPointOffset.Dx = -beamTG.EndPointOffset.Dx;
-                beamTG.EndPointOffset.Dx = -trungchuyen;
-                trungchuyen = beamTG.StartPointOffset.Dy;
-                beamTG.StartPointOffset.Dy = -beamTG.EndPointOffset.Dy;
-                beamTG.EndPointOffset.Dy = -trungchuyen;
-                trungchuyen = beamTG.StartPointOffset.Dz;
-                beamTG.StartPointOffset.Dz = beamTG.EndPointOffset.Dz;
-                beamTG.EndPointOffset.Dz = trungchuyen;
+                if (beam.Position.Rotation == TSM.Position.RotationEnum.TOP)
+                    beam.Position.Rotation = TSM.Position.RotationEnum.BELOW;
+                else if (beam.Position.Rotation == TSM.Position.RotationEnum.BELOW)
+                    beam.Position.Rotation = TSM.Position.RotationEnum.TOP;
+                beam.Position.RotationOffset = -beam.Position.RotationOffset;
+                if (beam.Position.Plane == TSM.Position.PlaneEnum.LEFT)
+                    beam.Position.Plane = TSM.Position.PlaneEnum.RIGHT;
+                else if (beam.Position.Plane == TSM.Position.PlaneEnum.RIGHT)
+                    beam.Position.Plane = TSM.Position.PlaneEnum.LEFT;
+                if (beam.Position.Plane == TSM.Position.PlaneEnum.MIDDLE)
+                    beam.Position.PlaneOffset = -beam.Position.PlaneOffset;
+                double swap = 0;
+                swap = beam.StartPointOffset.Dx;
+                beam.StartPointOffset.Dx = -beam.EndPointOffset.Dx;
+                beam.EndPointOffset.Dx = -swap;
+                swap = beam.StartPointOffset.Dy;
+                beam.StartPointOffset.Dy = -beam.EndPointOffset.Dy;
+                beam.EndPointOffset.Dy = -swap;
+                swap = beam.StartPointOffset.Dz;
+                beam.StartPointOffset.Dz = beam.EndPointOffset.Dz;
+                beam.EndPointOffset.Dz = swap;
             }
-            if (kt == 1)
+            if (vertical == 1)
             {
-                if (beamTG.Position.Rotation == TSM.Position.RotationEnum.FRONT)
-                    beamTG.Position.Rotation = TSM.Position.RotationEnum.BACK;
-                else if (beamTG.Position.Rotation == TSM.Position.RotationEnum.BACK)
-                    beamTG.Position.Rotation = TSM.Position.RotationEnum.FRONT;
-                beamTG.Position.RotationOffset = -beamTG.Position.RotationOffset;
-                if (beamTG.Position.Depth == TSM.Position.DepthEnum.FRONT)
-                    beamTG.Position.Depth = TSM.Position.DepthEnum.BEHIND;
-                else if (beamTG.Position.Depth == TSM.Position.DepthEnum.BEHIND)
-                    beamTG.Position.Depth = TSM.Position.DepthEnum.FRONT;
-                if (beamTG.Position.Depth == TSM.Position.DepthEnum.MIDDLE)
-                    beamTG.Position.DepthOffset = -beamTG.Position.DepthOffset;
+                if (beam.Position.Rotation == TSM.Position.RotationEnum.FRONT)
+                    beam.Position.Rotation = TSM.Position.RotationEnum.BACK;
+                else if (beam.Position.Rotation == TSM.Position.RotationEnum.BACK)
+                    beam.Position.Rotation = TSM.Position.RotationEnum.FRONT;
+                beam.Position.RotationOffset = -beam.Position.RotationOffset;
+                if (beam.Position.Depth == TSM.Position.DepthEnum.FRONT)
+                    beam.Position.Depth = TSM.Position.DepthEnum.BEHIND;
+                else if (beam.Position.Depth == TSM.Position.DepthEnum.BEHIND)
+                    beam.Position.Depth = TSM.Position.DepthEnum.FRONT;
+                if (beam.Position.Depth == TSM.Position.DepthEnum.MIDDLE)
+                    beam.Position.DepthOffset = -beam.Position.DepthOffset;
             }
-            T3D.Point dc = beamTG.StartPoint;
-            beamTG.StartPoint = beamTG.EndPoint;
-            beamTG.EndPoint = dc;
-            beamTG.Modify();
+            T3D.Point startPoint = beam.StartPoint;
+            beam.StartPoint = beam.EndPoint;
+            beam.EndPoint = startPoint;
+            beam.Modify();
         }
         #endregion
         #endregion
