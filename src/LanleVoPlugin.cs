@@ -295,8 +295,8 @@ namespace LanleVo
             weld.LengthBelow = m_Data.WeldingLengthBelow;
             weld.PitchAbove = m_Data.WeldingPitchAbove;
             weld.PitchBelow = m_Data.WeldingPitchBelow;
-            weld.AroundWeld = m_Data.WeldingEdge == 0 ? true : false;
-            weld.ShopWeld = m_Data.WeldingShop == 1 ? true : false;
+            weld.AroundWeld = m_Data.WeldingEdge == 0;
+            weld.ShopWeld = m_Data.WeldingShop == 1;
             weld.RootFaceAbove = m_Data.WeldingRFT;
             weld.RootFaceBelow = m_Data.WeldingRFT;
 
@@ -322,7 +322,7 @@ namespace LanleVo
             weld.EffectiveThroatBelow = m_Data.WeldingEfThroat;
             weld.RootOpeningAbove = m_Data.WeldingRootOpening;
             weld.RootOpeningBelow = m_Data.WeldingRootOpening;
-            weld.ConnectAssemblies = m_Data.WeldingConnect == 1 ? true : false;
+            weld.ConnectAssemblies = m_Data.WeldingConnect == 1;
             weld.Position = TSM.Weld.WeldPositionEnum.WELD_POSITION_MINUS_X;
             weld.Insert();
             weld.Modify();
@@ -333,13 +333,11 @@ namespace LanleVo
             if (secondaryPart == null)
                 return;
             var assembly = mainPart.GetAssembly();
-            Assembly assemblyTG;
             switch (assemblyMode)
             {
                 case AssemblyMode.First:
                     {
-                        assemblyTG = assembly;
-                        assemblyTG.Add(secondaryPart);
+                        assembly.Add(secondaryPart);
                         break;
                     }
 
@@ -350,9 +348,7 @@ namespace LanleVo
                     }
                 case AssemblyMode.Second:
                     {
-                        var assembly2 = secondaryPart.GetAssembly();
-                        assemblyTG = assembly;
-                        assemblyTG.Add(assembly2);
+                        assembly.Add(secondaryPart.GetAssembly());
                         break;
                     }
             }
@@ -392,8 +388,8 @@ namespace LanleVo
                 result.EndPointOffset.Dy = lintel.EndPointOffset.Dy;
                 result.EndPointOffset.Dz = lintel.EndPointOffset.Dz;
                 result.Material.MaterialString = lintel.Material.MaterialString;
-                result.PartNumber = new TSM.NumberingSeries(m_Data.BeamPrefix, Convert.ToInt32(m_Data.BeamStartNumber));
-                result.AssemblyNumber = new TSM.NumberingSeries(m_Data.AsmPrefix, Convert.ToInt32(m_Data.AsmStartNumber));
+                result.PartNumber = new TSM.NumberingSeries(m_Data.BeamPrefix, m_Data.BeamStartNumber);
+                result.AssemblyNumber = new TSM.NumberingSeries(m_Data.AsmPrefix, m_Data.AsmStartNumber);
                 result.Name = lintel.Name;
                 result.Class = "7";
                 if (m_Data.BeamThickCb == 3)
@@ -466,8 +462,8 @@ namespace LanleVo
                 result.EndPointOffset.Dy = lintel.EndPointOffset.Dy;
                 result.EndPointOffset.Dz = lintel.EndPointOffset.Dz;
                 result.Material.MaterialString = lintel.Material.MaterialString;
-                result.PartNumber = new TSM.NumberingSeries(m_Data.BeamPrefix, Convert.ToInt32(m_Data.BeamStartNumber));
-                result.AssemblyNumber = new TSM.NumberingSeries(m_Data.AsmPrefix, Convert.ToInt32(m_Data.AsmStartNumber));
+                result.PartNumber = new TSM.NumberingSeries(m_Data.BeamPrefix, m_Data.BeamStartNumber);
+                result.AssemblyNumber = new TSM.NumberingSeries(m_Data.AsmPrefix, m_Data.AsmStartNumber);
                 result.Name = lintel.Name;
                 result.Class = "7";
                 if (m_Data.BeamThickCb == 3)
@@ -664,8 +660,8 @@ namespace LanleVo
                     crossBeam.Position.DepthOffset = m_Data.BeamPlaneOffset;
 
                 crossBeam.Material.MaterialString = m_Data.BeamMaterial;
-                crossBeam.PartNumber = new TSM.NumberingSeries(m_Data.BeamPrefix, Convert.ToInt32(m_Data.BeamStartNumber));
-                crossBeam.AssemblyNumber = new TSM.NumberingSeries(m_Data.AsmPrefix, Convert.ToInt32(m_Data.AsmStartNumber));
+                crossBeam.PartNumber = new TSM.NumberingSeries(m_Data.BeamPrefix, m_Data.BeamStartNumber);
+                crossBeam.AssemblyNumber = new TSM.NumberingSeries(m_Data.AsmPrefix, m_Data.AsmStartNumber);
                 crossBeam.Name = m_Data.BeamName;
                 crossBeam.Class = m_Data.BeamClass;
                 crossBeam.Insert();
@@ -800,9 +796,9 @@ namespace LanleVo
                     beam.Profile.ProfileString = m_Data.SplitSection;
                     beam.Material.MaterialString = m_Data.SplitMaterial;
                     beam.PartNumber.Prefix = m_Data.SplitPrefix;
-                    beam.PartNumber.StartNumber = Convert.ToInt32(m_Data.SplitStartNum);
+                    beam.PartNumber.StartNumber = m_Data.SplitStartNum;
                     beam.AssemblyNumber.Prefix = m_Data.SplitAsmPrefix;
-                    beam.AssemblyNumber.StartNumber = Convert.ToInt32(m_Data.SplitAsmStartNum);
+                    beam.AssemblyNumber.StartNumber = m_Data.SplitAsmStartNum;
                     beam.Name = m_Data.SplitName;
                     beam.Class = m_Data.SplitClass;
                     beam.Position.Plane = TSM.Position.PlaneEnum.MIDDLE;
@@ -1012,8 +1008,7 @@ namespace LanleVo
             try
             {
                 cs_net_lib.SetPlane setPlane = new cs_net_lib.SetPlane(m_Data.TeklaModel);
-                var objects = new TSM.ModelObject[] { m_Data.SelectedBeam };
-                setPlane.AddModelObjects(objects);
+                setPlane.AddModelObjects(new TSM.ModelObject[] { m_Data.SelectedBeam });
                 setPlane.AddPoints(new T3D.Point[] { m_Data.StartPoint, m_Data.EndPoint });
                 T3D.CoordinateSystem csys = m_Data.SelectedBeam.GetCoordinateSystem();
                 setPlane.Begin(csys);
@@ -1196,8 +1191,7 @@ namespace LanleVo
                     beam.Position.Plane = TSM.Position.PlaneEnum.LEFT;
                 if (beam.Position.Plane == TSM.Position.PlaneEnum.MIDDLE)
                     beam.Position.PlaneOffset = -beam.Position.PlaneOffset;
-                double swap = 0;
-                swap = beam.StartPointOffset.Dx;
+                double swap = beam.StartPointOffset.Dx;
                 beam.StartPointOffset.Dx = -beam.EndPointOffset.Dx;
                 beam.EndPointOffset.Dx = -swap;
                 swap = beam.StartPointOffset.Dy;
