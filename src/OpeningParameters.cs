@@ -63,7 +63,7 @@ class OpeningParameters
 		this.SplitSection = data.splitSection;
 		this.SplitPrefix = data.splitPrefix;
 		this.SplitStartNum = data.splitStartNum;
-		this.SplitAsmPrefix = data.SplitAsmPrefix;
+		this.SplitAsmPrefix = data.splitAsmPrefix;
 		this.SplitAsmStartNum = data.splitAsmStartNum;
 		this.SplitMaterial = data.splitMaterial;
 		this.SplitName = data.splitName;

@@ -144,7 +144,7 @@ namespace LanleVo
 		public string splitPrefix;
 
 		[StructuresField("SplitAsmPrefix")]
-		public string SplitAsmPrefix;
+		public string splitAsmPrefix;
 
 		[StructuresField("SplitAsmStartNum")]
 		public int splitAsmStartNum;
